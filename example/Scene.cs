@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The host's part: builds the objects as a scene would and plays frames through the engine
@@ -11,12 +12,15 @@ public static class Scene
     /// An inactive object, so that its fields can be filled in before Awake, as a scene does.
     public static GameObject New(string name, Transform parent = null)
     {
-        GameObject go = new GameObject(name);
+        GameObject go = Part(name, parent);
         go.SetActive(false);
-        if (parent != null)
-        {
-            go.transform.parent = parent;
-        }
+        return go;
+    }
+
+    public static GameObject Part(string name, Transform parent)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent;
         return go;
     }
 
@@ -39,5 +43,83 @@ public static class Scene
     public static UIMapBillboard Billboard()
     {
         return new GameObject("billboard").AddComponent<UIMapBillboard>();
+    }
+
+    /// The HUD camera sees 10 units high on a 640 by 960 screen: 96 pixels a unit, (0, 0) in the
+    /// middle. The InputManager casts its touches through it.
+    public static void Mouse(float x, float y, bool down)
+    {
+        Input.mousePosition = new Vector3(320f + x * 96f, 480f + y * 96f, 0f);
+        Input.mouseDown = down;
+    }
+
+    /// Presses at (x, fromY), moves to toY over the frames, still pressed.
+    public static void Drag(float x, float fromY, float toY, int frames)
+    {
+        for (int i = 0; i <= frames; i++)
+        {
+            Mouse(x, fromY + (toY - fromY) * i / frames, true);
+            Play(1);
+        }
+    }
+
+    public static void Release()
+    {
+        Input.mouseDown = false;
+        Play(1);
+    }
+
+    public static void Tap(float x, float y, int heldFrames)
+    {
+        Drag(x, y, y, heldFrames);
+        Release();
+    }
+
+    /// A vertical list, 4 units high and 6 wide about the origin, of collections of three tiles
+    /// each 2 wide and 1.5 high, under an InputManager. Item j of collection i has (i + j) % 3
+    /// available of one owned.
+    public static UIListClothingCollections ClothingList(int collections)
+    {
+        GameObject hud = Part("HUD Camera", null);
+        hud.transform.position = new Vector3(0f, 0f, -10f);
+        GameObject input = New("input");
+        input.AddComponent<InputManager>().hudCamera = hud.AddComponent<Camera>();
+        input.SetActive(true);
+
+        Transform prefabs = New("prefabs").transform;
+        UIListClothing tile = Part("tile", prefabs).AddComponent<UIListClothing>();
+        tile.contentBounds = new Bounds(Vector3.zero, new Vector3(2f, 1.5f, 1f));
+        tile.scaleTransform = Part("scale", tile.transform).transform;
+        tile.itemCount = Part("count", tile.scaleTransform).AddComponent<tk2dTextMesh>();
+        tile.highlight = Part("highlight", tile.scaleTransform);
+        tile.enabledBackground = Part("enabled", tile.scaleTransform);
+        tile.disabledBackground = Part("disabled", tile.scaleTransform);
+        GameObject picture = Part("picture", tile.scaleTransform);
+        picture.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Texture"));
+        tile.image = picture.AddComponent<UIClothingImage>();
+
+        UIListClothingCollection collection = Part("collection", prefabs).AddComponent<UIListClothingCollection>();
+        collection.contentBounds = tile.contentBounds;
+        collection.contentBounds.size = new Vector3(6f, 1.5f, 1f);
+        collection.tilePrefab = tile.gameObject;
+
+        GameObject go = New("closet");
+        UIListClothingCollections list = go.AddComponent<UIListClothingCollections>();
+        list.bounds = new Bounds(Vector3.zero, new Vector3(6f, 4f, 1f));
+        list.orientation = ListOrientation.VERTICAL;
+        list.elementPrefab = collection.gameObject;
+        go.SetActive(true);
+
+        List<List<ClothingItem>> data = new List<List<ClothingItem>>();
+        for (int i = 0; i < collections; i++)
+        {
+            data.Add(new List<ClothingItem>());
+            for (int j = 0; j < 3; j++)
+            {
+                data[i].Add(new ClothingItem { owned = 1, available = (i + j) % 3, picture = new Texture2D(64, 64) });
+            }
+        }
+        list.Initialize(data);
+        return list;
     }
 }

@@ -14,37 +14,50 @@ namespace UnityEngine
         public string name;
 
         /// Destroys a game object with its children at once, calling OnDestroy on its behaviours.
-        public static void Destroy(Object obj)
-        {
-            GameObject go = obj as GameObject;
-            if (go != null)
-            {
-                go.DestroyNow();
-            }
-        }
+        public static void Destroy(Object obj) { (obj as GameObject)?.DestroyNow(); }
 
         /// Stand-in only: unloads the scene, destroying every object.
-        public static void DestroyAll()
+        public static void DestroyAll() { foreach (GameObject go in GameObject.all.ToArray()) go.DestroyNow(); }
+
+        /// Copies a game object, or a component's object, with its children, components and public
+        /// fields; references into the copied hierarchy point at the copies. Awake runs on the copy.
+        public static Object Instantiate(Object original)
         {
-            foreach (GameObject go in GameObject.all.ToArray())
+            Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+            GameObject copy = (original as GameObject ?? ((Component)original).gameObject).Copy(null, copies);
+            foreach (KeyValuePair<Object, Object> pair in copies)
+                foreach (FieldInfo field in pair.Key.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                    field.SetValue(pair.Value, CopyOf(field.GetValue(pair.Key), copies));
+            copy.Awaken();
+            return copies[original];
+        }
+
+        static object CopyOf(object value, Dictionary<Object, Object> copies)
+        {
+            Object[] array = value as Object[];
+            if (array != null)
             {
-                go.DestroyNow();
+                array = (Object[])array.Clone();
+                for (int i = 0; i < array.Length; i++) array[i] = (Object)CopyOf(array[i], copies);
+                return array;
             }
+            Object copy;
+            return value is Object && copies.TryGetValue((Object)value, out copy) ? copy : value;
         }
     }
 
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
+        public Transform transform => gameObject.transform;
 
-        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class MonoBehaviour : Component
     {
         static readonly Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
-        static List<KeyValuePair<MonoBehaviour, IEnumerator>> _routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
+        static List<(MonoBehaviour, IEnumerator)> _routines = new List<(MonoBehaviour, IEnumerator)>();
 
         internal bool awoken, started;
 
@@ -56,61 +69,36 @@ namespace UnityEngine
             if (!_messages.TryGetValue(key, out method))
             {
                 for (Type t = GetType(); method == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
                     method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .FirstOrDefault(m => m.Name == message && !m.IsAbstract && m.GetParameters().Length == args.Length);
-                }
                 _messages[key] = method;
             }
-            return method == null ? null : method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+            return method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
 
         internal void Awaken()
         {
-            if (!awoken && gameObject.activeInHierarchy)
-            {
-                awoken = true;
-                Call("Awake");
-            }
+            if (awoken || !gameObject.activeInHierarchy) return;
+            awoken = true;
+            Call("Awake");
         }
 
-        /// One frame: coroutines waiting since the last frame go on, then Start where it is due,
-        /// Update and LateUpdate on the behaviours active in the hierarchy.
+        /// One frame: coroutines waiting since the last frame go on (each yield waits a frame), then
+        /// Start where it is due, Update and LateUpdate on the behaviours active in the hierarchy.
         internal static void PlayFrame()
         {
-            List<KeyValuePair<MonoBehaviour, IEnumerator>> waiting = _routines;
-            _routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-            foreach (KeyValuePair<MonoBehaviour, IEnumerator> routine in waiting)
-            {
-                if (routine.Key.gameObject.activeInHierarchy && routine.Value.MoveNext())
-                {
-                    _routines.Add(routine);
-                }
-            }
-
+            List<(MonoBehaviour, IEnumerator)> waiting = _routines;
+            _routines = waiting.Where(r => r.Item1.gameObject.activeInHierarchy && r.Item2.MoveNext()).ToList();
             MonoBehaviour[] live = GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
-            foreach (MonoBehaviour b in live)
+            foreach (MonoBehaviour b in live.Where(b => !b.started && b.gameObject.activeInHierarchy))
             {
-                if (!b.started && b.gameObject.activeInHierarchy)
-                {
-                    b.started = true;
-                    IEnumerator routine = b.Call("Start") as IEnumerator;
-                    if (routine != null && routine.MoveNext())
-                    {
-                        _routines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(b, routine));
-                    }
-                }
+                b.started = true;
+                IEnumerator routine = b.Call("Start") as IEnumerator;
+                if (routine != null && routine.MoveNext()) _routines.Add((b, routine));
             }
             foreach (string message in new[] { "Update", "LateUpdate" })
-            {
                 foreach (MonoBehaviour b in live)
-                {
-                    if (b.started && b.gameObject.activeInHierarchy)
-                    {
-                        b.Call(message);
-                    }
-                }
-            }
+                    if (b.started && b.gameObject.activeInHierarchy) b.Call(message);
         }
     }
 
@@ -121,26 +109,18 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
         public string tag = "Untagged";
-        public bool activeSelf { get; private set; }
-        public bool activeInHierarchy
-        {
-            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-        }
+        public int layer;
+        public bool activeSelf { get; private set; } = true;
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name)
         {
             this.name = name;
-            activeSelf = true;
-            transform = new Transform();
-            transform.gameObject = this;
-            components.Add(transform);
+            components.Add(transform = new Transform { gameObject = this });
             all.Add(this);
         }
 
-        public T AddComponent<T>() where T : Component, new()
-        {
-            return (T)AddComponent(typeof(T));
-        }
+        public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
 
         /// Awake runs at once when the object is active in the hierarchy.
         public Component AddComponent(Type type)
@@ -152,9 +132,15 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>()
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
+        /// Calls the method on every behaviour of this object that has it.
+        public void SendMessage(string methodName) { Send(methodName); }
+        public void SendMessage(string methodName, object value) { Send(methodName, value); }
+
+        void Send(string methodName, params object[] args)
         {
-            return components.OfType<T>().FirstOrDefault();
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray()) b.Call(methodName, args);
         }
 
         /// Activating an object wakes the behaviours that become active in the hierarchy.
@@ -166,34 +152,33 @@ namespace UnityEngine
 
         internal void Awaken()
         {
-            if (!activeInHierarchy)
+            if (!activeInHierarchy) return;
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray()) b.Awaken();
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.Awaken();
+        }
+
+        internal GameObject Copy(Transform parent, Dictionary<Object, Object> copies)
+        {
+            GameObject copy = new GameObject(name) { activeSelf = activeSelf };
+            copy.transform.Attach(parent);
+            copies[this] = copy;
+            copies[transform] = copy.transform;
+            foreach (Component c in components.Skip(1))
             {
-                return;
+                Component cc = (Component)Activator.CreateInstance(c.GetType());
+                copies[c] = cc;
+                cc.gameObject = copy;
+                copy.components.Add(cc);
             }
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
-            {
-                b.Awaken();
-            }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                child.gameObject.Awaken();
-            }
+            foreach (Transform child in transform.children) child.gameObject.Copy(copy.transform, copies);
+            return copy;
         }
 
         internal void DestroyNow()
         {
-            if (!all.Remove(this))
-            {
-                return;
-            }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                child.gameObject.DestroyNow();
-            }
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray())
-            {
-                b.Call("OnDestroy");
-            }
+            if (!all.Remove(this)) return;
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray()) b.Call("OnDestroy");
             activeSelf = false;
             transform.Attach(null);
         }
@@ -237,7 +222,10 @@ namespace UnityEngine
             set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Vector3 forward => rotation * Vector3.forward;
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -254,27 +242,15 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle, Space relativeTo)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
+            if (relativeTo == Space.Self) localRotation = localRotation * q;
+            else rotation = q * rotation;
         }
 
         internal void Attach(Transform parent)
         {
-            if (_parent != null)
-            {
-                _parent.children.Remove(this);
-            }
+            _parent?.children.Remove(this);
             _parent = parent;
-            if (parent != null)
-            {
-                parent.children.Add(this);
-            }
+            parent?.children.Add(this);
         }
     }
 
@@ -294,9 +270,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
+        public static void Log(object message) { Console.WriteLine(message); }
     }
 }

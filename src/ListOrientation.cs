@@ -1,0 +1,5 @@
+public enum ListOrientation
+{
+    VERTICAL,
+    HORIZONTAL
+}
