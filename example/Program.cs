@@ -9,6 +9,7 @@ public static class Program
     {
         ShowBillboard();
         ShowClothingList();
+        ShowLevelMenu();
     }
 
     static void Print(string format, params object[] args)
@@ -24,8 +25,8 @@ public static class Program
         for (int frame = 1; frame <= 3; frame++)
         {
             Scene.Play(1);
-            Print("frame {0}: rotation {1}, camera in local space {2}", frame,
-                billboard.transform.localRotation, billboard.transform.InverseTransformPoint(camera.transform.position));
+            Print("frame {0}: facing {1}, camera in local space {2}", frame,
+                billboard.transform.forward, billboard.transform.InverseTransformPoint(camera.transform.position));
         }
         Object.DestroyAll();
     }
@@ -59,39 +60,72 @@ public static class Program
         Object.DestroyAll();
     }
 
+    static void ShowLevelMenu()
+    {
+        Print("== level menu ==");
+        UILevelMenu menu = Scene.LevelMenu();
+        menu.onPlayClicked = delegate () { Print("onPlayClicked: the level starts"); };
+        menu.onCloseClicked = delegate () { Print("onCloseClicked"); };
+        UIMapGate shortGate = Scene.Gate(3), openGate = Scene.Gate(2);
+        Scene.Play(1);
+        Print("map HUD: {0}", Scene.Shown(menu));
+
+        menu.Show(delegate () { Print("shown"); });
+        Scene.Play(20);
+        Print("level: {0}", Scene.Shown(menu));
+        menu.OnPlayClicked();
+        menu.OnCloseClicked();
+        Scene.Play(20);
+        Print("closed: {0}", Scene.Shown(menu));
+
+        menu.Show(null, shortGate);
+        Scene.Play(20);
+        Print("gate short of artifacts: {0}", Scene.Shown(menu));
+        menu.OnBuyGateClicked();
+        Print("bought it; the store answers unpaid: gate open {0}, blocker up {1}, {2}", shortGate.open,
+            UIIAPBlocker.instance.blocker.activeSelf, Scene.Shown(menu));
+
+        menu.Show(null, openGate);
+        Scene.Play(40);
+        Print("shown again for a gate with enough: {0}", Scene.Shown(menu));
+        menu.OnPlayClicked();
+        Scene.Play(20);
+        Print("open gate clicked: gate open {0}; {1}", openGate.open, Scene.Shown(menu));
+        Object.DestroyAll();
+    }
+
     static void PrintElements(UIListClothingCollections list, string what)
     {
-        string line = what + ":";
         for (int i = 0; i < list.listTransform.childCount; i++)
         {
             Transform element = list.listTransform.GetChild(i);
-            line += " " + (element.gameObject.activeSelf ? element.localPosition.ToString() : "hidden");
+            what += " " + (element.gameObject.activeSelf ? element.localPosition.ToString() : "hidden");
         }
-        Print(line);
+        Print(what);
     }
 
     static void PrintMotion(UIListClothingCollections list, string what)
     {
-        string line = what;
         for (int i = 0; i < 12; i++)
         {
             Scene.Play(5);
-            line += string.Format(" {0:F2}", list.listTransform.localPosition.y);
+            what += string.Format(" {0:F2}", list.listTransform.localPosition.y);
         }
-        Print(line);
+        Print(what);
     }
 
     /// The first collection's tiles: count shown, background, highlight and picture.
     static void PrintTiles(UIListClothingCollections list)
     {
-        Transform collection = list.listTransform.GetChild(0);
-        for (int i = 0; i < collection.childCount; i++)
+        string line = "first row:";
+        Transform row = list.listTransform.GetChild(0);
+        for (int i = 0; i < row.childCount; i++)
         {
-            UIListClothing tile = collection.GetChild(i).GetComponent<UIListClothing>();
-            Print("tile {0}: count {1}{2}, {3}{4}, picture {5}x{5}, selected {6}", i, tile.itemCount.shownText,
-                tile.itemCount.gameObject.activeSelf ? "" : " (hidden)", tile.enabledBackground.activeSelf ? "enabled" : "disabled",
-                tile.highlight.activeSelf ? ", highlighted" : "", tile.image.GetComponent<Renderer>().material.mainTexture.width,
-                tile.selected);
+            UIListClothing tile = row.GetChild(i).GetComponent<UIListClothing>();
+            line += string.Format(" [{0}{1} {2}{3} picture {4}]", tile.itemCount.gameObject.activeSelf ? "count " : "no count ", tile.itemCount.shownText,
+                tile.enabledBackground.activeSelf ? "enabled" : "disabled", tile.highlight.activeSelf ? " highlighted" : "",
+                tile.image.GetComponent<Renderer>().material.mainTexture.width);
         }
+        Print(line);
     }
 }

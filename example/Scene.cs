@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Reflection;
 
 /// <summary>
 /// The host's part: builds the objects as a scene would and plays frames through the engine
@@ -7,8 +8,6 @@ using System.Collections.Generic;
 /// </summary>
 public static class Scene
 {
-    public const float Frame = 1f / 60f;
-
     /// An inactive object, so that its fields can be filled in before Awake, as a scene does.
     public static GameObject New(string name, Transform parent = null)
     {
@@ -26,39 +25,27 @@ public static class Scene
 
     public static void Play(int frames)
     {
-        for (int i = 0; i < frames; i++)
-        {
-            Time.PlayFrame(Frame);
-        }
+        for (int i = 0; i < frames; i++) Time.PlayFrame(1f / 60f);
     }
 
     public static Camera MainCamera(Vector3 position)
     {
-        GameObject go = new GameObject("Main Camera");
+        GameObject go = Part("Main Camera", null);
         go.tag = "MainCamera";
         go.transform.position = position;
         return go.AddComponent<Camera>();
     }
 
-    public static UIMapBillboard Billboard()
-    {
-        return new GameObject("billboard").AddComponent<UIMapBillboard>();
-    }
+    public static UIMapBillboard Billboard() => Part("billboard", null).AddComponent<UIMapBillboard>();
 
-    /// The HUD camera sees 10 units high on a 640 by 960 screen: 96 pixels a unit, (0, 0) in the
-    /// middle. The InputManager casts its touches through it.
-    public static void Mouse(float x, float y, bool down)
-    {
-        Input.mousePosition = new Vector3(320f + x * 96f, 480f + y * 96f, 0f);
-        Input.mouseDown = down;
-    }
-
-    /// Presses at (x, fromY), moves to toY over the frames, still pressed.
+    /// Presses at (x, fromY) and moves to toY over the frames, still pressed. The HUD camera shows
+    /// 96 pixels a unit, (0, 0) in the middle of the screen.
     public static void Drag(float x, float fromY, float toY, int frames)
     {
         for (int i = 0; i <= frames; i++)
         {
-            Mouse(x, fromY + (toY - fromY) * i / frames, true);
+            Input.mousePosition = new Vector3(320f + x * 96f, 480f + (fromY + (toY - fromY) * i / frames) * 96f, 0f);
+            Input.mouseDown = true;
             Play(1);
         }
     }
@@ -121,5 +108,64 @@ public static class Scene
         }
         list.Initialize(data);
         return list;
+    }
+
+    /// The level menu with a child widget for each of its fields, the map's HUD among them shown;
+    /// a screen blocker for purchases; world 0 has two of its three artifacts; store item 0 is a gate.
+    public static UILevelMenu LevelMenu()
+    {
+        GameObject go = New("level menu");
+        UILevelMenu menu = go.AddComponent<UILevelMenu>();
+        foreach (FieldInfo field in typeof(UILevelMenu).GetFields())
+        {
+            if (typeof(AnimateShownHidden).IsAssignableFrom(field.FieldType))
+            {
+                GameObject widget = Part(field.Name, go.transform);
+                field.SetValue(menu, widget.AddComponent(field.FieldType));
+                if (field.FieldType == typeof(AnimateShownHiddenFade))
+                {
+                    widget.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Transparent")) { color = new Color(0f, 0f, 0f, 0.5f) };
+                }
+                else if (typeof(AnimateShownHiddenText).IsAssignableFrom(field.FieldType))
+                {
+                    ((AnimateShownHiddenText)field.GetValue(menu)).text = widget.AddComponent<tk2dTextMesh>();
+                }
+                widget.SetActive("customize settings friendsButton friendsList exit worldLabel".Contains(field.Name));
+            }
+        }
+        menu.objective.levelObjective = "reach the top";
+        go.SetActive(true);
+
+        GameObject blocker = New("purchase blocker");
+        blocker.AddComponent<UIIAPBlocker>().blocker = New("screen", blocker.transform);
+        blocker.SetActive(true);
+
+        ProgressKeeper.worldRegistry = new List<ProgressKeeper.World> { new ProgressKeeper.World { artifactsCollected = new[] { true, false, true } } };
+        GRInAppPurchase.items = new List<string> { "world 1 gate" };
+        GameState.currentTower = new TowerData { displayName = "Frozen Tower", chestCount = 3, collectedTreasureChests = 1, isChallenge = true };
+        return menu;
+    }
+
+    public static UIMapGate Gate(int artifacts)
+    {
+        UIMapGate gate = new GameObject("gate").AddComponent<UIMapGate>();
+        gate.artifacts = artifacts;
+        return gate;
+    }
+
+    /// The menu's widgets that are shown, with their texts.
+    public static string Shown(UILevelMenu menu)
+    {
+        List<string> shown = new List<string>();
+        foreach (FieldInfo field in typeof(UILevelMenu).GetFields())
+        {
+            AnimateShownHidden widget = field.GetValue(menu) as AnimateShownHidden;
+            if (widget != null && widget.gameObject.activeSelf)
+            {
+                AnimateShownHiddenText text = widget as AnimateShownHiddenText;
+                shown.Add(field.Name + (text != null ? " \"" + text.text.shownText + "\"" : ""));
+            }
+        }
+        return string.Join(", ", shown);
     }
 }

@@ -77,7 +77,7 @@ public class UILevelMenu : MonoBehaviour
         if (_selectedGate != null)
         {
             _selectedGate.Unlock(delegate ()
-            { AdventureBeaksAds.UnlockGate(); Hide(null); });
+            { Ads.UnlockGate(); Hide(null); });
         }
         else if (onPlayClicked != null)
         {
@@ -103,18 +103,17 @@ public class UILevelMenu : MonoBehaviour
 
     public void Show(System.Action callback, UIMapGate gate = null)
     {
-        // Showing while already shown hides first and re-shows when done; the gate argument is not
-        // forwarded, so the re-show always takes the level path.
+        // Showing while already shown hides first and re-shows when done.
         if (_shown)
         {
             Hide(delegate () {
-                Show(callback);
+                Show(callback, gate);
             });
             return;
         }
 
         _shown = true;
-        closeButton.Show();
+        closeButton.Show(callback);
 
         magnifyingGlass.Show();
         mask.Show();
@@ -149,7 +148,7 @@ public class UILevelMenu : MonoBehaviour
         }
 
         _shown = false;
-        closeButton.Hide();
+        closeButton.Hide(callback);
 
         magnifyingGlass.Hide();
         mask.Hide();

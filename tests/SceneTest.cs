@@ -3,10 +3,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// Each test starts from an empty scene: the engine stand-in keeps one scene for the process.
-public abstract class SceneTest
+/// The engine stand-in keeps one scene for the process: each test empties it when done.
+public abstract class SceneTest : System.IDisposable
 {
-    protected SceneTest()
+    public void Dispose()
     {
         Object.DestroyAll();
     }

@@ -13,14 +13,14 @@ namespace UnityEngine
     {
         public string name;
 
-        /// Destroys a game object with its children at once, calling OnDestroy on its behaviours.
+        /// At once, with the children, calling OnDestroy.
         public static void Destroy(Object obj) { (obj as GameObject)?.DestroyNow(); }
 
         /// Stand-in only: unloads the scene, destroying every object.
         public static void DestroyAll() { foreach (GameObject go in GameObject.all.ToArray()) go.DestroyNow(); }
 
-        /// Copies a game object, or a component's object, with its children, components and public
-        /// fields; references into the copied hierarchy point at the copies. Awake runs on the copy.
+        /// Copies the object with its children, components and public fields; references into the
+        /// copied hierarchy point at the copies. Awake runs on the copy.
         public static Object Instantiate(Object original)
         {
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
@@ -61,7 +61,6 @@ namespace UnityEngine
 
         internal bool awoken, started;
 
-        /// Calls the message if this behaviour's type, or a base type, declares it.
         internal object Call(string message, params object[] args)
         {
             string key = GetType().FullName + "." + message + "/" + args.Length;
@@ -122,7 +121,6 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
 
-        /// Awake runs at once when the object is active in the hierarchy.
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
@@ -134,7 +132,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        /// Calls the method on every behaviour of this object that has it.
         public void SendMessage(string methodName) { Send(methodName); }
         public void SendMessage(string methodName, object value) { Send(methodName, value); }
 
@@ -143,7 +140,6 @@ namespace UnityEngine
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray()) b.Call(methodName, args);
         }
 
-        /// Activating an object wakes the behaviours that become active in the hierarchy.
         public void SetActive(bool value)
         {
             activeSelf = value;
@@ -184,7 +180,7 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Transform : Component
     {
@@ -195,7 +191,7 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        /// Setting the parent keeps the world position and rotation, as Unity does.
+        /// Keeps the world position and rotation.
         public Transform parent
         {
             get { return _parent; }
@@ -241,9 +237,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 axis, float angle, Space relativeTo)
         {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
+            localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
         }
 
         internal void Attach(Transform parent)

@@ -4,6 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    public struct Color
+    {
+        public float r, g, b, a;
+
+        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    }
+
     public class Texture2D : Object
     {
         public int width, height;
@@ -27,6 +34,8 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; _properties = new Dictionary<string, object>(source._properties); }
 
         public Texture2D mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
+        public Color color { get => _properties.ContainsKey("_Color") ? Get<Color>("_Color") : new Color(1f, 1f, 1f, 1f); set => _properties["_Color"] = value; }
 
         public void SetTexture(string name, Texture2D value) { _properties[name] = value; }
         public Texture2D GetTexture(string name) => Get<Texture2D>(name);

@@ -1,0 +1,6 @@
+/// <summary>
+/// The reward a challenge level gives.
+/// </summary>
+public class UIChallengeReward : AnimateShownHidden
+{
+}
