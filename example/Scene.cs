@@ -23,6 +23,8 @@ public static class Scene
         return go;
     }
 
+    static T Add<T>(string name, Transform parent) where T : Component, new() => Part(name, parent).AddComponent<T>();
+
     public static void Play(int frames)
     {
         for (int i = 0; i < frames; i++) Time.PlayFrame(1f / 60f);
@@ -30,13 +32,13 @@ public static class Scene
 
     public static Camera MainCamera(Vector3 position)
     {
-        GameObject go = Part("Main Camera", null);
-        go.tag = "MainCamera";
-        go.transform.position = position;
-        return go.AddComponent<Camera>();
+        Camera camera = Add<Camera>("Main Camera", null);
+        camera.gameObject.tag = "MainCamera";
+        camera.transform.position = position;
+        return camera;
     }
 
-    public static UIMapBillboard Billboard() => Part("billboard", null).AddComponent<UIMapBillboard>();
+    public static UIMapBillboard Billboard() => Add<UIMapBillboard>("billboard", null);
 
     /// Presses at (x, fromY) and moves to toY over the frames, still pressed. The HUD camera shows
     /// 96 pixels a unit, (0, 0) in the middle of the screen.
@@ -62,38 +64,39 @@ public static class Scene
         Release();
     }
 
-    /// A vertical list, 4 units high and 6 wide about the origin, of collections of three tiles
-    /// each 2 wide and 1.5 high, under an InputManager. Item j of collection i has (i + j) % 3
-    /// available of one owned.
-    public static UIListClothingCollections ClothingList(int collections)
+    /// The HUD camera, 10 units before the origin, and the InputManager that casts touches through it.
+    static void HudInput()
     {
-        GameObject hud = Part("HUD Camera", null);
+        Camera hud = Add<Camera>("HUD Camera", null);
         hud.transform.position = new Vector3(0f, 0f, -10f);
         GameObject input = New("input");
-        input.AddComponent<InputManager>().hudCamera = hud.AddComponent<Camera>();
+        input.AddComponent<InputManager>().hudCamera = hud;
         input.SetActive(true);
+    }
 
+    /// A vertical list, 4 units high and 6 wide about the origin, of collections of three tiles
+    /// each 2 wide and 1.5 high. Item j of collection i has (i + j) % 3 available of one owned.
+    public static UIListClothingCollections ClothingList(int collections)
+    {
+        HudInput();
         Transform prefabs = New("prefabs").transform;
-        UIListClothing tile = Part("tile", prefabs).AddComponent<UIListClothing>();
+        UIListClothing tile = Add<UIListClothing>("tile", prefabs);
         tile.contentBounds = new Bounds(Vector3.zero, new Vector3(2f, 1.5f, 1f));
         tile.scaleTransform = Part("scale", tile.transform).transform;
-        tile.itemCount = Part("count", tile.scaleTransform).AddComponent<tk2dTextMesh>();
+        tile.itemCount = Add<tk2dTextMesh>("count", tile.scaleTransform);
         tile.highlight = Part("highlight", tile.scaleTransform);
         tile.enabledBackground = Part("enabled", tile.scaleTransform);
         tile.disabledBackground = Part("disabled", tile.scaleTransform);
-        GameObject picture = Part("picture", tile.scaleTransform);
-        picture.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Texture"));
-        tile.image = picture.AddComponent<UIClothingImage>();
+        tile.image = Add<UIClothingImage>("picture", tile.scaleTransform);
+        tile.image.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Texture"));
 
-        UIListClothingCollection collection = Part("collection", prefabs).AddComponent<UIListClothingCollection>();
-        collection.contentBounds = tile.contentBounds;
-        collection.contentBounds.size = new Vector3(6f, 1.5f, 1f);
+        UIListClothingCollection collection = Add<UIListClothingCollection>("collection", prefabs);
+        collection.contentBounds = new Bounds(Vector3.zero, new Vector3(6f, 1.5f, 1f));
         collection.tilePrefab = tile.gameObject;
 
         GameObject go = New("closet");
         UIListClothingCollections list = go.AddComponent<UIListClothingCollections>();
         list.bounds = new Bounds(Vector3.zero, new Vector3(6f, 4f, 1f));
-        list.orientation = ListOrientation.VERTICAL;
         list.elementPrefab = collection.gameObject;
         go.SetActive(true);
 
@@ -101,10 +104,7 @@ public static class Scene
         for (int i = 0; i < collections; i++)
         {
             data.Add(new List<ClothingItem>());
-            for (int j = 0; j < 3; j++)
-            {
-                data[i].Add(new ClothingItem { owned = 1, available = (i + j) % 3, picture = new Texture2D(64, 64) });
-            }
+            for (int j = 0; j < 3; j++) data[i].Add(new ClothingItem { owned = 1, available = (i + j) % 3, picture = new Texture2D(64, 64) });
         }
         list.Initialize(data);
         return list;
@@ -118,20 +118,14 @@ public static class Scene
         UILevelMenu menu = go.AddComponent<UILevelMenu>();
         foreach (FieldInfo field in typeof(UILevelMenu).GetFields())
         {
-            if (typeof(AnimateShownHidden).IsAssignableFrom(field.FieldType))
-            {
-                GameObject widget = Part(field.Name, go.transform);
-                field.SetValue(menu, widget.AddComponent(field.FieldType));
-                if (field.FieldType == typeof(AnimateShownHiddenFade))
-                {
-                    widget.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Transparent")) { color = new Color(0f, 0f, 0f, 0.5f) };
-                }
-                else if (typeof(AnimateShownHiddenText).IsAssignableFrom(field.FieldType))
-                {
-                    ((AnimateShownHiddenText)field.GetValue(menu)).text = widget.AddComponent<tk2dTextMesh>();
-                }
-                widget.SetActive("customize settings friendsButton friendsList exit worldLabel".Contains(field.Name));
-            }
+            if (!typeof(AnimateShownHidden).IsAssignableFrom(field.FieldType)) continue;
+            GameObject widget = Part(field.Name, go.transform);
+            field.SetValue(menu, widget.AddComponent(field.FieldType));
+            if (field.FieldType == typeof(AnimateShownHiddenFade))
+                widget.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Transparent")) { color = new Color(0f, 0f, 0f, 0.5f) };
+            else if (field.GetValue(menu) is AnimateShownHiddenText)
+                ((AnimateShownHiddenText)field.GetValue(menu)).text = widget.AddComponent<tk2dTextMesh>();
+            widget.SetActive("customize settings friendsButton friendsList exit worldLabel".Contains(field.Name));
         }
         menu.objective.levelObjective = "reach the top";
         go.SetActive(true);
@@ -148,7 +142,7 @@ public static class Scene
 
     public static UIMapGate Gate(int artifacts)
     {
-        UIMapGate gate = new GameObject("gate").AddComponent<UIMapGate>();
+        UIMapGate gate = Add<UIMapGate>("gate", null);
         gate.artifacts = artifacts;
         return gate;
     }
@@ -161,11 +155,60 @@ public static class Scene
         {
             AnimateShownHidden widget = field.GetValue(menu) as AnimateShownHidden;
             if (widget != null && widget.gameObject.activeSelf)
-            {
-                AnimateShownHiddenText text = widget as AnimateShownHiddenText;
-                shown.Add(field.Name + (text != null ? " \"" + text.text.shownText + "\"" : ""));
-            }
+                shown.Add(field.Name + (widget is AnimateShownHiddenText ? " \"" + ((AnimateShownHiddenText)widget).text.shownText + "\"" : ""));
         }
         return string.Join(", ", shown);
+    }
+
+    /// The map at (1, 2), 8 by 4 units, with its locator, background and the coins and keys panel.
+    public static UILevelMap LevelMap()
+    {
+        GameObject go = New("map");
+        go.transform.position = new Vector3(1f, 2f, 0f);
+        UILevelMap map = go.AddComponent<UILevelMap>();
+        map.map = Add<MeshRenderer>("map picture", go.transform);
+        map.mapBounds = new Bounds(Vector3.zero, new Vector3(8f, 4f, 0f));
+        map.locator = Part("locator", go.transform).transform;
+        map.coinsKeys = Add<AnimateShownHidden>("coins and keys", null);
+        map.background = Add<SlicedMesh>("background", go.transform);
+        map.detailTexture = new Texture2D(32, 32);
+        go.SetActive(true);
+        return map;
+    }
+
+    /// Three complete and three incomplete stars a unit apart, and a burst of particles to copy.
+    public static UILevelStars Stars()
+    {
+        GameObject go = New("stars");
+        UILevelStars stars = go.AddComponent<UILevelStars>();
+        stars.completeStars = new GameObject[3];
+        stars.incompleteStars = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            stars.completeStars[i] = Part("complete", go.transform);
+            stars.incompleteStars[i] = Part("incomplete", go.transform);
+            stars.completeStars[i].transform.localPosition = stars.incompleteStars[i].transform.localPosition = new Vector3(i, 0f, 0f);
+        }
+        stars.starParticles = Add<ParticleSystem>("burst", New("prefabs").transform);
+        go.SetActive(true);
+        return stars;
+    }
+
+    /// The lives tab, selected, at the origin and another tab 2 units right of it, each with a
+    /// collider for touches.
+    public static UITabManager Tabs()
+    {
+        HudInput();
+        GameObject go = New("tabs");
+        UITabManager manager = go.AddComponent<UITabManager>();
+        UILifeButton lives = Add<UILifeButton>("lives tab", go.transform);
+        lives.penguin = Add<Animation>("penguin", lives.transform);
+        lives.lives = Add<tk2dTextMesh>("lives", lives.transform);
+        lives.cost = Add<tk2dTextMesh>("cost", lives.transform);
+        manager.tabs = new UITab[] { lives, Add<UITab>("other tab", go.transform) };
+        manager.tabs[1].transform.localPosition = new Vector3(2f, 0f, 0f);
+        foreach (UITab tab in manager.tabs) tab.gameObject.AddComponent<BoxCollider>();
+        go.SetActive(true);
+        return manager;
     }
 }

@@ -93,19 +93,15 @@ public class AnimateShownHidden : MonoBehaviour
 
     public void SnapShow()
     {
+        _shown = 1f;
         gameObject.SetActive(true);
-        _animating = false;
-        _shown = _target = 1f;
-        if (gameObject.activeInHierarchy)
-        {
-            Apply(_shown);
-        }
+        Animate(1f, null, 0f);
     }
 
     public void SnapHide()
     {
-        _animating = false;
-        _shown = _target = 0f;
+        _shown = 0f;
+        Animate(0f, null, 0f);
         gameObject.SetActive(false);
     }
 

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene's input dispatcher: each frame it casts the HUD camera's ray through the mouse or first
-/// touch and sends OnPress(true) to the collider under a new touch; when the touch ends it sends
-/// OnClick() if still over that collider, then OnPress(false).
+/// Sends OnPress(true) to the collider under a new touch, seen through the HUD camera; when the
+/// touch ends, OnClick() if it is still over that collider, then OnPress(false).
 /// </summary>
 public class InputManager : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// The player's progress, one entry a world.
@@ -11,15 +12,7 @@ public static class ProgressKeeper
 
         public int CollectedArtifacts()
         {
-            int collected = 0;
-            foreach (bool artifact in artifactsCollected)
-            {
-                if (artifact)
-                {
-                    collected++;
-                }
-            }
-            return collected;
+            return artifactsCollected.Count(collected => collected);
         }
     }
 

@@ -10,13 +10,7 @@ public class ScrollSpring
     public float target;
     public float delta;
 
-    public bool active
-    {
-        get
-        {
-            return _active;
-        }
-    }
+    public bool active { get; protected set; }
 
     protected const float stiffness = 150f;
     // Twice the square root of the stiffness: critical damping.
@@ -24,7 +18,6 @@ public class ScrollSpring
 
     protected float _range;
     protected float _velocity;
-    protected bool _active = false;
 
     public ScrollSpring(float range)
     {
@@ -34,7 +27,7 @@ public class ScrollSpring
     public void Start(float velocity)
     {
         _velocity = velocity;
-        _active = true;
+        active = true;
     }
 
     public void Update()
@@ -55,6 +48,6 @@ public class ScrollSpring
     public void Stop()
     {
         _velocity = 0f;
-        _active = false;
+        active = false;
     }
 }

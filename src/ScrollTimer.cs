@@ -9,13 +9,7 @@ public class ScrollTimer
     public float position;
     public float velocity;
 
-    public bool finished
-    {
-        get
-        {
-            return _elapsed >= _time;
-        }
-    }
+    public bool finished { get { return _elapsed >= _time; } }
 
     protected float _time;
     protected float _elapsed;

@@ -7,4 +7,6 @@ public class TowerData
     public int chestCount;
     public int collectedTreasureChests;
     public bool isChallenge;
+    public bool seenArtifactCompleted;
+    public int seenCompletedChallenges;
 }

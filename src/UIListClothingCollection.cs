@@ -89,7 +89,6 @@ public class UIListClothingCollection : UIListElement<List<ClothingItem>>
         list.Refresh();
     }
 
-    // <------------ PROTECTED FUNCTIONS ------------>
     /// The tile whose width holds the touch, on the element's plane.
     protected UIListClothing TileAtTouch()
     {
