@@ -61,14 +61,14 @@ public class Component : Object
 
 public class MonoBehaviour : Component
 {
-    static readonly Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
+    static readonly Dictionary<(Type, string, int), MethodInfo> _messages = new Dictionary<(Type, string, int), MethodInfo>();
     static List<(MonoBehaviour, IEnumerator)> _routines = new List<(MonoBehaviour, IEnumerator)>();
 
     internal bool awoken, started;
 
     internal object Call(string message, params object[] args)
     {
-        string key = GetType().FullName + "." + message + "/" + args.Length;
+        (Type, string, int) key = (GetType(), message, args.Length);
         MethodInfo method;
         if (!_messages.TryGetValue(key, out method))
         {
