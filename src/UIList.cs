@@ -520,10 +520,11 @@ public abstract class UIList<T> : UIListBase
         gameObject.SetActive(false);
 
         _animating = false;
-        if(_animateCallback != null) {
-            _animateCallback();
-        }
+        System.Action callback = _animateCallback;
         _animateCallback = null;
+        if(callback != null) {
+            callback();
+        }
     }
 
     /// Get the data at the touch position from the click collider
@@ -564,9 +565,10 @@ public abstract class UIList<T> : UIListBase
 
     protected void OnShown() {
         _animating = false;
-        if(_animateCallback != null) {
-            _animateCallback();
-        }
+        System.Action callback = _animateCallback;
         _animateCallback = null;
+        if(callback != null) {
+            callback();
+        }
     }
 }
