@@ -6,26 +6,26 @@ public class UIMapBillboard : MonoBehaviour
 
 	private void Awake()
 	{
-		this._transform = base.transform;
+		_transform = transform;
 	}
 
 	private void Update()
 	{
-		Camera main = Camera.main;
-		if (main == null)
+		Camera camera = Camera.main;
+		if (camera == null)
 		{
 			return;
 		}
-		Vector3 vector = this._transform.InverseTransformPoint(main.transform.position);
+		Vector3 to_camera = _transform.InverseTransformPoint(camera.transform.position);
 		// Ignore the sideways offset, because only tilt about the local x axis is wanted.
-		vector.x = 0f;
-		vector.Normalize();
-		float num = Vector3.Angle(vector, Vector3.forward);
+		to_camera.x = 0f;
+		to_camera.Normalize();
+		float angle = Vector3.Angle(to_camera, Vector3.forward);
 		// Angle is unsigned, so a camera above needs a negative pitch.
-		if (vector.y > 0f)
+		if (to_camera.y > 0f)
 		{
-			num = -num;
+			angle = -angle;
 		}
-		this._transform.Rotate(Vector3.right, num, Space.Self);
+		_transform.Rotate(Vector3.right, angle, Space.Self);
 	}
 }
